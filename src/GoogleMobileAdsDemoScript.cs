@@ -152,6 +152,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		AndroidAdMob.Client.OnInterstitialLeftApplication += OnInterstisialsLeftApplication;
 
 		AndroidAdMobController.Instance.OnRewardedVideoLoaded += HandleOnRewardedVideoLoaded;
+		AndroidAdMobController.Instance.OnRewardedVideoAdFailedToLoad += HandleOnRewardedVideoAdFailedToLoad;
 		AndroidAdMobController.Instance.OnRewardedVideoAdClosed += HandleOnRewardedVideoAdClosed;
 		AndroidAdMobController.Instance.OnRewardedVideoAdLeftApplication += HandleOnRewardedVideoAdLeftApplication;
 		AndroidAdMobController.Instance.OnRewardedVideoStarted += HandleOnRewardedVideoAdStarted;
@@ -245,7 +246,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	}
 	public void HideBannerAds()
 	{
-		
+		if (banner != null)
+			banner.Hide();
 	}
 	public void ShowBannerAds()
 	{

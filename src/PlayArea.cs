@@ -124,6 +124,7 @@ public class PlayArea : MonoBehaviour
         }
 
         ChangeController();
+        ChangeTex();
         VolumeONOFF();
         ChangeSkyBox();
         // The banner shows after a 0.1 s delay, and only when NoAds is 0 and the ad object exists.

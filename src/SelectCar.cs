@@ -258,7 +258,7 @@ public class SelectCar : MonoBehaviour
 		
 		ClickSound ();
 		CurrentJacket = Index;
-		for (int i = 0; i < BikeImg.Length; i++) {
+		for (int i = 0; i < JacketImg.Length; i++) {
 			JacketImg [i].enabled = false;		
 		}
 		JacketImg [CurrentJacket].enabled = true;
@@ -600,8 +600,8 @@ public class SelectCar : MonoBehaviour
 			NoInterNet.enabled = true;
 		} else {
 			if (FindObjectOfType<GoogleMobileAdsDemoScript> ()) {
-				// This static flag is set only on this path, so the rewarded ad can tell a coin
-				// reward apart from the bike reward requested by WatchVideoForBike.
+				// This static flag is set true here and false by WatchVideoForBike, so the rewarded
+				// ad can tell a coin reward apart from the bike reward.
 				GoogleMobileAdsDemoScript.Coins = true;
 				FindObjectOfType<GoogleMobileAdsDemoScript> ().Show_R ();
 			}
@@ -616,6 +616,7 @@ public class SelectCar : MonoBehaviour
 			NoInterNet.enabled = true;
 		} else {
 			if (FindObjectOfType<GoogleMobileAdsDemoScript> ()) {
+				GoogleMobileAdsDemoScript.Coins = false;
 				FindObjectOfType<GoogleMobileAdsDemoScript> ().Show_R ();
 			}
 		}

@@ -10,10 +10,10 @@ using ArabicSupport;
 /// </summary>
 public class Splash : MonoBehaviour
 {
-    TweenPosition ColorBox;
-    TweenScale EnoughCoin;
-    TweenScale NoInternet;
-    TweenScale StoreCoin, Stores;
+    public TweenPosition ColorBox;
+    public TweenScale EnoughCoin;
+    public TweenScale NoInternet;
+    public TweenScale StoreCoin, Stores;
     public GameObject Select;
     public GameObject Buy;
     public Text[] CoinTxt;
@@ -23,13 +23,13 @@ public class Splash : MonoBehaviour
     public GameObject StoreBack,CarBack;
     public GameObject StoreBack1, LevelBack;
     public GameObject WatchVideoCoin;
-    GameObject[] ColorPrice;
+    public GameObject[] ColorPrice;
     public Slider SoundSlider;
     public GameObject ScrollMap;
     public GameObject[] Car;
     public int[] CarCoins;
-    Material CarMat;
-    Color[] CarColors;
+    public Material CarMat;
+    public Color[] CarColors;
     public Canvas SettingMenu, ShareMenu, ShopMenu, MoneyMenu;
     public GameObject splash;
     public Button NoAdsBT, UnlockCarsBT, UnlockMissionBT, UnlockCarsMissionBT;
@@ -38,7 +38,7 @@ public class Splash : MonoBehaviour
     public Text[] ControlText;
     int i;
     public Text LanguageText;
-    Text SoundText;
+    public Text SoundText;
     int CurrentCar;
     float SpeedValue;
     float HandlingValue;
