@@ -20,7 +20,7 @@ public static class Program
         {
             try
             {
-                Console.WriteLine(Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)));
+                Console.WriteLine(Run(line));
             }
             catch (Exception e)
             {
@@ -31,8 +31,10 @@ public static class Program
             Application.Quit();
     }
 
-    static string Run(string[] w)
+    /// <summary>Runs one command line and tells what it did.</summary>
+    public static string Run(string line)
     {
+        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (w.FirstOrDefault())
         {
             case null:

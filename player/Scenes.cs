@@ -114,6 +114,8 @@ public static class Scenes
         Engine.Fill(p, 6);
         for (int i = 0; i < 50; i++)
         {
+            p.Map_SavePoints[i].SetActive(false);
+            p.CarPositions[i] = new Vector3(0, 0, 10 * i);
             p.FinishPoints[i] = new Vector3(0, 0, 1000);
             p.RewardPoints[i] = 500 + 100 * i;
         }

@@ -335,7 +335,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            live.Clear();
+            foreach (GameObject g in live.ToArray())
+                Object.Destroy(g);
             assets.Clear();
             loads.Clear();
             later.Clear();
