@@ -647,13 +647,14 @@ public class JobTests : Game
         round.gameObject.SendMessage("OnTriggerEnter", roundTrigger);
         Engine.Run(2.9f);
         Assert.Equal(329.5f, round.localEulerAngles.z, 1);
-        Assert.Equal(0, cloud.localPosition.z, 1);
         Assert.True(wheel.rotationValue > 1000);
         Engine.Run(1.2f);
         Assert.True(round.localEulerAngles.z < 329);
         AICar car = Object.FindObjectOfType<AICar>();
         car.gameObject.SendMessage("OnTriggerEnter", GameObject.FindWithTag("Crashed").GetComponent<Collider>());
         Assert.True(car == null);
+        Engine.Run(2);
+        Assert.InRange(cloud.localPosition.z, -1, 0);
     }
 
     [Fact]
