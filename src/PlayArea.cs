@@ -442,8 +442,9 @@ public class PlayArea : MonoBehaviour
         }
     }
     /// <summary>
-    /// MapLevel advances only while below 50, and Map_Unlock only ever rises. Winning level 7 with
-    /// Map_Unlock 7 sets both to 8. Replaying level 3 sets MapLevel 4 and leaves Map_Unlock alone.
+    /// MapLevel and Map_Unlock advance only while below 50, and Map_Unlock only ever rises.
+    /// Winning level 7 with Map_Unlock 7 sets both to 8. Replaying level 3 sets MapLevel 4 and
+    /// leaves Map_Unlock alone.
     /// </summary>
     void LevelUp()
     {
@@ -452,7 +453,7 @@ public class PlayArea : MonoBehaviour
         {
             PlayerPrefs.SetInt("MapLevel", buildIndex + 1);
         }
-        if (buildIndex + 1 > PlayerPrefs.GetInt("Map_Unlock"))
+        if (buildIndex < 50 && buildIndex + 1 > PlayerPrefs.GetInt("Map_Unlock"))
         {
             PlayerPrefs.SetInt("Map_Unlock", buildIndex + 1);
         }

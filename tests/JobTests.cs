@@ -26,6 +26,7 @@ public class JobTests : Game
         Assert.EndsWith("banner shown", Program.Run("show GoogleMobileAdsDemoScript.banner"));
         Open<Loading1>("Loading1");
         Assert.Same(ads, Object.FindObjectOfType<GoogleMobileAdsDemoScript>());
+        Assert.EndsWith("banner hidden", Program.Run("show GoogleMobileAdsDemoScript.banner"));
         string said = Output(() =>
         {
             ads.Show_I();
