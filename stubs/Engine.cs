@@ -124,8 +124,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, new RectTransform()) { }
 
         internal GameObject(string name, Transform transform)
@@ -199,7 +197,7 @@ namespace UnityEngine
         internal GameObject owner;
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
-        public string tag { get => owner.tag; set => owner.tag = value; }
+        public string tag => owner.tag;
         public override string name { get => owner.name; set => owner.name = value; }
         internal override bool Alive => !destroyed && owner != null && owner.Alive;
 

@@ -218,12 +218,7 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random(0);
 
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
-
-        /// <summary>The maximum is excluded.</summary>
+        /// <summary>The maximum is excluded; the seed is fixed, so every run rolls the same.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
     }
 }

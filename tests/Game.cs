@@ -30,6 +30,18 @@ public abstract class Game
         return Open<PlayArea>("PlayArea");
     }
 
+    /// <summary>Each panel opens and closes with its pair of clicks.</summary>
+    protected static void Toggles(params (Action open, Action close, Behaviour panel)[] panels)
+    {
+        foreach (var (open, close, panel) in panels)
+        {
+            open();
+            Assert.True(panel.enabled);
+            close();
+            Assert.False(panel.enabled);
+        }
+    }
+
     protected static void Frames(int count)
     {
         for (int i = 0; i < count; i++)

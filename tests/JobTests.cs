@@ -202,6 +202,15 @@ public class JobTests : Game
         Assert.False(Open<SelectCar>("SelectCar").FBLikeButton.activeSelf);
         Assert.False(Open<SelectLevel>("Level").FBLikeButton.activeSelf);
         Assert.False(Open<Splash>("Splash").FBLikeButton.activeSelf);
+        PlayerPrefs.SetInt("FBLike", 0);
+        SelectCar c = Open<SelectCar>("SelectCar");
+        c.FBLike();
+        Assert.True(Coins == 16500 && !c.FBLikeButton.activeSelf && c.CoinTxt[0].text == "16,500");
+        PlayerPrefs.SetInt("FBLike", 0);
+        SelectLevel l = Open<SelectLevel>("Level");
+        l.FBLike();
+        Assert.True(Coins == 24500 && !l.FBLikeButton.activeSelf && l.CoinTxt[0].text == "24,500");
+        Assert.Equal(1234, PlayerPrefs.GetInt("FBLike"));
     }
 
     [Fact]
@@ -332,13 +341,7 @@ public class JobTests : Game
         c.SelectMe(2);
         Assert.True(c.ActivePannel[2].activeSelf && c.GlowBG[2].enabled && !c.ActivePannel[0].activeSelf && !c.GlowBG[0].enabled);
         Assert.DoesNotContain(c.HelmetImg, i => i.enabled);
-        foreach (var (open, close, panel) in new (Action, Action, Canvas)[] { (c.Storeclick, c.StoreBackClick, c.Store), (c.OpenMoney, c.CloseMoney, c.MoneyMenu) })
-        {
-            open();
-            Assert.True(panel.enabled);
-            close();
-            Assert.False(panel.enabled);
-        }
+        Toggles((c.Storeclick, c.StoreBackClick, c.Store), (c.OpenMoney, c.CloseMoney, c.MoneyMenu));
         c.NoInterNet.enabled = true;
         c.OkInternetClick();
         Assert.False(c.NoInterNet.enabled);
@@ -412,13 +415,7 @@ public class JobTests : Game
         Assert.Equal(-5200, l.ScrollMap.transform.localPosition.x);
         l.CarSelectClick();
         Assert.Equal(0, l.ScrollMap.transform.localPosition.x);
-        foreach (var (open, close, panel) in new (Action, Action, Canvas)[] { (l.Storeclick, l.StoreBackClick, l.Store), (l.OpenMoney, l.CloseMoney, l.MoneyMenu) })
-        {
-            open();
-            Assert.True(panel.enabled);
-            close();
-            Assert.False(panel.enabled);
-        }
+        Toggles((l.Storeclick, l.StoreBackClick, l.Store), (l.OpenMoney, l.CloseMoney, l.MoneyMenu));
         l.NoInternet.enabled = true;
         l.OkInternetClick();
         Assert.False(l.NoInternet.enabled);
