@@ -56,7 +56,12 @@ public static class Program
             case "land":
                 return Ground((w.Length > 1 ? GameObject.FindWithTag(w[1]) : GameObject.Find("Ground")).GetComponent<Collider>(), "landed");
             case "show":
-                return w[1] + " = " + Describe(Member(w[1], out object owner) is FieldInfo f ? f.GetValue(owner) : null);
+                return w[1] + " = " + Describe(Member(w[1], out object owner) switch
+                {
+                    FieldInfo f => f.GetValue(owner),
+                    PropertyInfo p => p.GetValue(owner),
+                    _ => null
+                });
             case "prefs":
                 return string.Join("\n", PlayerPrefs.All.Select(p => p.Key + " = " + p.Value));
             default:
@@ -70,16 +75,18 @@ public static class Program
     static MemberInfo Member(string target, out object owner)
     {
         string[] parts = target.Split('.');
-        Type type = typeof(Splash).Assembly.GetType(parts[0]) ?? typeof(Engine).Assembly.GetType(parts[0]);
+        Type type = typeof(Splash).Assembly.GetType(parts[0]) ?? typeof(Engine).Assembly.GetType(parts[0])
+            ?? throw new ArgumentException("no class " + parts[0]);
         owner = UnityEngine.Object.FindObjectOfType(type);
-        return type.GetMember(parts[1], Members).First();
+        MemberInfo m = type.GetMember(parts[1], Members).FirstOrDefault() ?? throw new ArgumentException("no member " + target);
+        if (owner == null && !(m is FieldInfo { IsStatic: true }))
+            throw new ArgumentException(parts[0] + " is not in this scene");
+        return m;
     }
 
     static string Tap(string target, object[] args)
     {
         MemberInfo m = Member(target, out object owner);
-        if (owner == null)
-            return target.Split('.')[0] + " is not in this scene";
         if (m is MethodInfo method)
             method.Invoke(owner, args);
         else
@@ -118,6 +125,7 @@ public static class Program
         Text t => t.text,
         UILabel l => l.text,
         GameObject g => g.activeSelf ? "active" : "inactive",
+        Transform t => t.position.ToString(),
         Image i => i.fillAmount.ToString("0.##"),
         UISprite s => s.spriteName ?? s.fillAmount.ToString("0.##"),
         TweenScale t => t.transform.localScale.y > .5f ? "shown" : "hidden",
