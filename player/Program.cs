@@ -42,26 +42,29 @@ public static class Program
             case "tap":
                 return Tap(w[1], w.Skip(2).Select(int.Parse).Cast<object>().ToArray());
             case "wait":
-                Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+                Engine.Run(Number(w[1]));
                 return "waited " + w[1] + " s";
             case "enter":
-                return Contact("OnTriggerEnter", w[1]);
+                return Contact("OnTriggerEnter", w[1], w.ElementAtOrDefault(2));
             case "exit":
-                return Contact("OnTriggerExit", w[1]);
+                return Contact("OnTriggerExit", w[1], w.ElementAtOrDefault(2));
             case "hit":
-                return Contact("OnCollisionEnter", w[1]);
+                return Contact("OnCollisionEnter", w[1], null);
             case "jump":
-                Bike().GetComponent<RMCRealisticMotorcycleController>().Speed = float.Parse(w[1], CultureInfo.InvariantCulture);
+                Bike().GetComponent<RMCRealisticMotorcycleController>().Speed = Number(w[1]);
                 return Ground(null, "both wheels off the ground at " + w[1]);
             case "land":
                 return Ground((w.Length > 1 ? GameObject.FindWithTag(w[1]) : GameObject.Find("Ground")).GetComponent<Collider>(), "landed");
+            case "ride":
+                return Ride(Number(w[1]), Number(w[2]));
+            case "network":
+                Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                return "network " + w[1];
+            case "slide":
+                ((Slider)Value(w[1])).value = Number(w[2]);
+                return w[1] + " = " + w[2];
             case "show":
-                return w[1] + " = " + Describe(Member(w[1], out object owner) switch
-                {
-                    FieldInfo f => f.GetValue(owner),
-                    PropertyInfo p => p.GetValue(owner),
-                    _ => null
-                });
+                return w[1] + " = " + Describe(Value(w[1]));
             case "prefs":
                 return string.Join("\n", PlayerPrefs.All.Select(p => p.Key + " = " + p.Value));
             default:
@@ -71,42 +74,60 @@ public static class Program
 
     static GameObject Bike() => UnityEngine.Object.FindObjectOfType<CarDrive>().gameObject;
 
-    /// <summary>Finds Class.Member and the live behaviour of that class, if any.</summary>
+    static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
+
+    /// <summary>
+    /// Finds Class.Member, split at the last dot, the class named in full or in UnityEngine, and
+    /// the live behaviour of that class, if any.
+    /// </summary>
     static MemberInfo Member(string target, out object owner)
     {
-        string[] parts = target.Split('.');
-        Type type = typeof(Splash).Assembly.GetType(parts[0]) ?? typeof(Engine).Assembly.GetType(parts[0])
-            ?? throw new ArgumentException("no class " + parts[0]);
+        int dot = target.LastIndexOf('.');
+        string name = target.Substring(0, dot);
+        Type type = typeof(Splash).Assembly.GetType(name) ?? typeof(Engine).Assembly.GetType(name)
+            ?? typeof(Engine).Assembly.GetType("UnityEngine." + name) ?? throw new ArgumentException("no class " + name);
         owner = UnityEngine.Object.FindObjectOfType(type);
-        MemberInfo m = type.GetMember(parts[1], Members).FirstOrDefault() ?? throw new ArgumentException("no member " + target);
-        if (owner == null && !(m is FieldInfo { IsStatic: true }))
-            throw new ArgumentException(parts[0] + " is not in this scene");
+        MemberInfo m = type.GetMember(target.Substring(dot + 1), Members).FirstOrDefault() ?? throw new ArgumentException("no member " + target);
+        if (owner == null && !(m is FieldInfo { IsStatic: true } || m is PropertyInfo { GetMethod.IsStatic: true } || m is MethodInfo { IsStatic: true }))
+            throw new ArgumentException(name + " is not in this scene");
         return m;
     }
 
+    static object Value(string target)
+    {
+        MemberInfo m = Member(target, out object owner);
+        return m is FieldInfo f ? f.GetValue(owner) : (m as PropertyInfo)?.GetValue(owner);
+    }
+
+    /// <summary>Calls the method, clicks the Button, or plays the tween forward as the NGUI button
+    /// wired to it would.</summary>
     static string Tap(string target, object[] args)
     {
         MemberInfo m = Member(target, out object owner);
         if (m is MethodInfo method)
             method.Invoke(owner, args);
+        else if (Value(target) is UITweener tween)
+            tween.PlayForward();
         else
-            ((Button)((FieldInfo)m).GetValue(owner)).onClick.Invoke();
+            ((Button)Value(target)).onClick.Invoke();
         Engine.Frame();
         return "tapped " + target;
     }
 
-    static string Contact(string message, string tag)
+    /// <summary>The named object, the bike when none is named, meets the first live object with the
+    /// tag.</summary>
+    static string Contact(string message, string tag, string name)
     {
-        GameObject bike = Bike(), other = GameObject.FindWithTag(tag);
-        if (!other)
-            return "no " + tag + " here";
+        GameObject mover = name == null ? Bike() : GameObject.Find(name), other = GameObject.FindWithTag(tag);
+        if (!mover || !other)
+            return "no " + (mover ? tag : name) + " here";
         Collider c = other.GetComponent<Collider>();
         if (message == "OnCollisionEnter")
-            bike.SendMessage(message, new Collision { collider = c, contacts = new[] { new ContactPoint { point = other.transform.position } } });
+            mover.SendMessage(message, new Collision { collider = c, contacts = new[] { new ContactPoint { point = other.transform.position } } });
         else
         {
-            bike.SendMessage(message, c);
-            other.SendMessage(message, bike.GetComponent<Collider>());
+            mover.SendMessage(message, c);
+            other.SendMessage(message, mover.GetComponent<Collider>());
         }
         Engine.Frame();
         return message + " " + tag;
@@ -120,19 +141,45 @@ public static class Program
         return done;
     }
 
+    /// <summary>
+    /// The ride's throttle and motion as the motorcycle controller and the physics would give
+    /// them: KMH along the bike's forward (negative rolls back), the wheels turning for that speed
+    /// on a 0.3 m radius.
+    /// </summary>
+    static string Ride(float input, float kmh)
+    {
+        GameObject bike = Bike();
+        RMCRealisticMotorcycleController rmc = bike.GetComponent<RMCRealisticMotorcycleController>();
+        CarDrive drive = bike.GetComponent<CarDrive>();
+        rmc.motorInput = input;
+        rmc.reversing = input < 0;
+        rmc.Speed = Math.Abs(kmh);
+        rmc.rigid.velocity = bike.transform.forward * (kmh / 3.6f);
+        drive.FrontWheel.rpm = drive.RearWheel.rpm = kmh / 3.6f / (2 * MathF.PI * 0.3f) * 60;
+        Engine.Frame();
+        return "riding at " + kmh + " km/h";
+    }
+
     static string Describe(object v) => v switch
     {
         Text t => t.text,
         UILabel l => l.text,
-        GameObject g => g.activeSelf ? "active" : "inactive",
-        Transform t => t.position.ToString(),
+        GameObject g => (g.activeSelf ? "active at " : "inactive at ") + g.transform.localPosition,
+        Transform t => t.position + (t is RectTransform r ? ", size " + r.sizeDelta : ""),
+        Rect r => $"x {r.x}, y {r.y}, width {r.width}, height {r.height}",
         Image i => i.fillAmount.ToString("0.##"),
         UISprite s => s.spriteName ?? s.fillAmount.ToString("0.##"),
         TweenScale t => t.transform.localScale.y > .5f ? "shown" : "hidden",
         TweenPosition t => t.transform.localPosition.ToString(),
         Button b => b.interactable ? "interactable" : "not interactable",
+        AudioSource a => a.isPlaying ? "playing" : "stopped",
+        Animation a => a.playing ?? "no clip",
+        Slider s => s.value.ToString("0.##"),
+        PlusButton b => b.shown ? "shown" : "hidden",
+        Rigidbody r => r.velocity + (r.constraints == RigidbodyConstraints.FreezeAll ? ", frozen" : ", not frozen"),
+        Material m => m.color + ", " + (m.mainTexture?.name ?? "no texture"),
         Behaviour b => b.enabled ? "enabled" : "disabled",
         Array a => string.Join(", ", a.Cast<object>().Select(Describe)),
         _ => v?.ToString() ?? "null"
-    };
+    } + (v is Behaviour o && !o.gameObject.activeInHierarchy ? ", object inactive" : "");
 }

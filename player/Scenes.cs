@@ -4,6 +4,7 @@ using System.Linq;
 using PathologicalGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -42,6 +43,9 @@ public static class Scenes
                 SelectLevel l = Make<SelectLevel>("SelectLevel", null);
                 Engine.Fill(l, 50, "Locks");
                 Engine.Fill(l, 4);
+                l.Store.enabled = l.NoInternet.enabled = false;
+                foreach (RawImage owned in l.Purchase)
+                    owned.enabled = false;
                 break;
             case "Loading":
                 Engine.Fill(Make<Loading>("Loading", null), 1);
@@ -71,14 +75,11 @@ public static class Scenes
 
     static void Splash()
     {
-        // The persistent objects are laid once, with the first Splash.
-        if (!GameObject.Find("Add"))
-        {
-            BGSound sound = Make<BGSound>("forSound", null);
-            Engine.Fill(sound, 1);
-            sound.gameObject.AddComponent<AudioListener>();
-            Make<Canvas>("TryAgain", Make<GoogleMobileAdsDemoScript>("Add", null).gameObject);
-        }
+        // The persistent objects belong to Splash; their Awake destroys each later copy.
+        BGSound sound = Make<BGSound>("forSound", null);
+        Engine.Fill(sound, 1);
+        sound.gameObject.AddComponent<AudioListener>();
+        Make<Canvas>("TryAgain", Make<GoogleMobileAdsDemoScript>("Add", null).gameObject);
         Splash s = Make<Splash>("Splash", null);
         s.gameObject.AddComponent<PlusShare>();
         // The price label sits on its own panel, which ShowCar hides and shows.
@@ -88,6 +89,8 @@ public static class Scenes
         Engine.Fill(s, 7);
         s.CarCoins = Prices(7, 2000);
         s.ColorBox.to = new Vector3(0, 300, 0);
+        foreach (RawImage owned in s.Purchase)
+            owned.enabled = false;
     }
 
     static void SelectCar()
@@ -101,6 +104,8 @@ public static class Scenes
         c.HelmetCoins = 400;
         c.UniqueHelmetCoins = new[] { 1000, 1500, 2000 };
         c.UpgradePrice = new[] { 1000, 2000, 3000 };
+        foreach (RawImage image in c.Purchase.Concat(c.BikeImg).Concat(c.JacketImg).Concat(c.HelmetImg).Concat(c.AdvanceHelmetImg))
+            image.enabled = false;
     }
 
     static void PlayArea()
@@ -119,6 +124,8 @@ public static class Scenes
             p.FinishPoints[i] = new Vector3(0, 0, 1000);
             p.RewardPoints[i] = 500 + 100 * i;
         }
+        foreach (GameObject g in p.Hands.Concat(p.Envirment))
+            g.SetActive(false);
         Make<RCCUIController>("Controls", p.PlayMenu);
         p.FailedLabel.gameObject.AddComponent<I2.Loc.Localize>();
         p.WatchVideoCoin.AddComponent<UIButton>();
@@ -133,14 +140,19 @@ public static class Scenes
         CarDrive drive = bike.AddComponent<CarDrive>();
         Engine.Fill(drive, 3);
         drive.FrontWheel.ground = drive.RearWheel.ground = Make<BoxCollider>("Ground", bike);
+        foreach (GameObject g in drive.Boosters.Concat(drive.HelmetObj))
+            g.SetActive(false);
+        foreach (WheelCollider wheel in new[] { drive.FrontWheel, drive.RearWheel })
+            Make<WheelAlignment>(wheel.name + "Mesh", bike).correspondingCollider = wheel;
         return bike;
     }
 
-    /// <summary>One object for each tag that the bike reacts to, and the track's moving parts.</summary>
+    /// <summary>One object for each tag that the bike or a moving part reacts to, and the track's
+    /// moving parts.</summary>
     static GameObject Map(int n)
     {
         var map = new GameObject("Level_" + n);
-        foreach (string tag in new[] { "Stunt", "Anim", "Crashed", "Hammer", "Hammer1", "StuntObj", "Ladder" })
+        foreach (string tag in new[] { "Stunt", "Anim", "Crashed", "Hammer", "Hammer1", "StuntObj", "Ladder", "Round" })
             Tagged(tag, tag, map);
         Tagged("LookMe", "LookMe", map).transform.localPosition = new Vector3(0, 0, 900);
         GameObject waypoint = Tagged("Waypoint", "Waypoint", map);
@@ -165,7 +177,6 @@ public static class Scenes
         Engine.Fill(clouds, 3);
         clouds.Speed = 1;
         Make<Jumper>("Jumper", map).gameObject.AddComponent<Animation>();
-        Engine.Fill(Make<WheelAlignment>("Wheel", map), 1);
         Engine.Fill(Make<Fading>("Fade", map), 1);
         BTScale scale = Make<BTScale>("Button", map);
         Engine.Fill(scale, 1);

@@ -456,9 +456,9 @@ namespace UnityEngine
 
         /// <summary>
         /// Stands in for the scene file: fills each null public field of the behaviour (all, or
-        /// those named) with a blank placeholder as a child of its object, each array with n of
-        /// them and each value array with n defaults. Fields that hold scripts are left to the
-        /// host.
+        /// those named) with a blank placeholder named after the field, an asset or a child of
+        /// its object, each array with n of them and each value array with n defaults. Fields
+        /// that hold scripts are left to the host.
         /// </summary>
         public static void Fill(Component b, int n, params string[] only)
         {
@@ -483,7 +483,11 @@ namespace UnityEngine
         static object Blank(Component b, Type type, string name)
         {
             if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
-                return Activator.CreateInstance(type);
+            {
+                var o = (Object)Activator.CreateInstance(type);
+                o.name = name;
+                return o;
+            }
             var g = new GameObject(name);
             g.transform.parent = b.transform;
             return type == typeof(GameObject) ? g : g.GetComponent(type) ?? g.AddComponent(type);

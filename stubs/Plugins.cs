@@ -15,9 +15,8 @@ namespace I2.Loc
 
     public class Localize : Behaviour
     {
-        public string Term;
-
-        public void SetTerm(string primary) => Term = primary;
+        /// <summary>With no translation tables, the label of its object shows the term itself.</summary>
+        public void SetTerm(string primary) => GetComponent<UILabel>().text = primary;
     }
 }
 

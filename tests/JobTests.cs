@@ -157,8 +157,9 @@ public class JobTests : Game
         Assert.Equal(1, PlayerPrefs.GetInt("Car_0CurrentColor"));
         s.UpgradeClick();
         Assert.Equal(0, s.ColorBox.transform.localPosition.y);
+        s.Stores.PlayForward();
         s.Storeclick();
-        Assert.True(s.StoreBack.activeSelf && !s.CarBack.activeSelf && !s.GetComponent<PlusShare>().PlusButton.shown);
+        Assert.True(s.StoreBack.activeSelf && !s.CarBack.activeSelf && !s.GetComponent<PlusShare>().PlusButton.shown && !Shown(s.Stores));
         s.StoreBackClick();
         Assert.True(!s.StoreBack.activeSelf && s.CarBack.activeSelf);
         s.StoreLevelclick();
@@ -216,7 +217,7 @@ public class JobTests : Game
     [Fact]
     public void VideoForCoins()
     {
-        Engine.Frame();
+        Open<Splash>("Splash");
         Menu.WatchVideoCoins();
         Engine.Frame();
         Assert.Equal(800, Coins);
@@ -519,7 +520,7 @@ public class JobTests : Game
         Program.Run("enter Crashed");
         Assert.True(p.GameOver && Shown(p.MissionFailed) && p.ResumeVideo.activeSelf && !p.Restart.activeSelf);
         Assert.Equal(49, p.crashed);
-        Assert.Equal("mission failed", p.FailedLabel.GetComponent<Localize>().Term);
+        Assert.Equal("mission failed", p.FailedLabel.text);
         p.WatchVideoToResume();
         Assert.False(p.WatchVideoCoin.GetComponent<UIButton>().enabled);
         Engine.Frame();
@@ -605,18 +606,11 @@ public class JobTests : Game
     {
         PlayArea p = Race();
         Animation rider = GameObject.Find("group3").GetComponent<Animation>();
-        p.RMC.motorInput = 1;
-        p.RMC.rigid.velocity = new Vector3(0, 0, 5);
-        Engine.Frame();
+        Program.Run("ride 1 18");
         Assert.Equal("IdletoDrive", rider.playing);
-        p.RMC.motorInput = 0;
-        p.RMC.Speed = 2;
-        p.RMC.rigid.velocity = new Vector3(0, 0, -1);
-        Engine.Frame();
+        Program.Run("ride 0 -2");
         Assert.Equal("DriveToIdle", rider.playing);
-        p.RMC.motorInput = -1;
-        p.RMC.reversing = true;
-        Engine.Frame();
+        Program.Run("ride -1 -8");
         Assert.Equal("Back", p.CarScript.Anim.playing);
         Assert.Equal(2, p.CarScript.Anim["Back"].speed);
         Program.Run("land Ladder");
@@ -640,16 +634,15 @@ public class JobTests : Game
         Assert.Equal(-1, cloud.localPosition.z, 1);
         Assert.Equal("SpringHammer", Object.FindObjectOfType<Jumper>().GetComponent<Animation>().playing);
         WheelAlignment wheel = Object.FindObjectOfType<WheelAlignment>();
-        wheel.correspondingCollider.rpm = 100;
-        var roundTrigger = new GameObject("Round") { tag = "Round" }.AddComponent<BoxCollider>();
-        round.gameObject.SendMessage("OnTriggerEnter", roundTrigger);
+        Program.Run("enter Round 2");
+        Program.Run("ride 1 30");
         Engine.Run(2.9f);
         Assert.Equal(329.5f, round.localEulerAngles.z, 1);
         Assert.True(wheel.rotationValue > 1000);
         Engine.Run(1.2f);
         Assert.True(round.localEulerAngles.z < 329);
         AICar car = Object.FindObjectOfType<AICar>();
-        car.gameObject.SendMessage("OnTriggerEnter", GameObject.FindWithTag("Crashed").GetComponent<Collider>());
+        Program.Run("enter Crashed AICar");
         Assert.True(car == null);
         Engine.Run(2);
         Assert.InRange(cloud.localPosition.z, -1, 0);

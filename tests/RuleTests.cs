@@ -168,7 +168,7 @@ public class RuleTests : Game
         p.crashed = 0;
         p.GameCrashed();
         Assert.True(p.Restart.activeSelf && p.Home.activeSelf && !p.AlwaysResume.activeSelf);
-        Assert.Equal("Better Luck Next Time", p.FailedLabel.GetComponent<I2.Loc.Localize>().Term);
+        Assert.Equal("Better Luck Next Time", p.FailedLabel.text);
         Engine.Run(0.3f);
         Assert.Equal(RigidbodyConstraints.FreezeAll, p.RMC.rigid.constraints);
     }
@@ -231,17 +231,17 @@ public class RuleTests : Game
     [Fact]
     public void NoNetworkForVideoButtons()
     {
-        Application.internetReachability = NetworkReachability.NotReachable;
+        Program.Run("network off");
         Splash s = Object.FindObjectOfType<Splash>();
         s.WatchVideoCoins();
         Assert.True(Shown(s.NoInternet));
         Engine.Frame();
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Program.Run("network on");
         Engine.Frame();
         s.WatchVideoCoins();
         Engine.Frame();
         Assert.Equal(800, Coins);
-        Application.internetReachability = NetworkReachability.NotReachable;
+        Program.Run("network off");
         SelectCar c = Open<SelectCar>("SelectCar");
         foreach (Action watch in new Action[] { c.WatchVideoCoins, c.WatchVideoForBike })
         {
