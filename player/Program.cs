@@ -96,8 +96,10 @@ public static class Program
     static object Value(string target)
     {
         MemberInfo m = Member(target, out object owner);
-        return m is FieldInfo f ? f.GetValue(owner) : (m as PropertyInfo)?.GetValue(owner);
+        return Read(m, owner);
     }
+
+    static object Read(MemberInfo m, object owner) => m is FieldInfo f ? f.GetValue(owner) : (m as PropertyInfo)?.GetValue(owner);
 
     /// <summary>Calls the method, clicks the Button, or plays the tween forward as the NGUI button
     /// wired to it would.</summary>
@@ -106,10 +108,10 @@ public static class Program
         MemberInfo m = Member(target, out object owner);
         if (m is MethodInfo method)
             method.Invoke(owner, args);
-        else if (Value(target) is UITweener tween)
+        else if (Read(m, owner) is UITweener tween)
             tween.PlayForward();
         else
-            ((Button)Value(target)).onClick.Invoke();
+            ((Button)Read(m, owner)).onClick.Invoke();
         Engine.Frame();
         return "tapped " + target;
     }
