@@ -57,6 +57,11 @@ public static class Program
                 return Ground((w.Length > 1 ? GameObject.FindWithTag(w[1]) : GameObject.Find("Ground")).GetComponent<Collider>(), "landed");
             case "ride":
                 return Ride(Number(w[1]), Number(w[2]));
+            case "drag":
+                Input.touches.Add(new Touch { phase = TouchPhase.Moved, position = new Vector2(Number(w[1]), Number(w[2])), deltaPosition = new Vector2(Number(w[3]), Number(w[4])) });
+                Engine.Frame();
+                Input.touches.Clear();
+                return "dragged at " + w[1] + ", " + w[2] + " by " + w[3] + ", " + w[4];
             case "network":
                 Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                 return "network " + w[1];
@@ -167,7 +172,7 @@ public static class Program
         Text t => t.text,
         UILabel l => l.text,
         GameObject g => (g.activeSelf ? "active at " : "inactive at ") + g.transform.localPosition,
-        Transform t => t.position + (t is RectTransform r ? ", size " + r.sizeDelta : ""),
+        Transform t => t.position + ", turned " + t.localEulerAngles + (t is RectTransform r ? ", size " + r.sizeDelta : ""),
         Rect r => $"x {r.x}, y {r.y}, width {r.width}, height {r.height}",
         Image i => i.fillAmount.ToString("0.##"),
         UISprite s => s.spriteName ?? s.fillAmount.ToString("0.##"),

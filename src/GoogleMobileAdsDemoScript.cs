@@ -34,6 +34,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	public static GoogleMobileAdsDemoScript Instance { get { return instance; } }
 	void OnEnable()
 	{	
+		// A later copy is destroyed in Awake, but only at the frame's end, so it must not reset
+		// the session flags first.
+		if (instance != this)
+			return;
 		PlayerPrefs.SetInt("RateAlert",0);
 		PlayerPrefs.SetInt("OneTimeSound",0);
 		PlayerPrefs.SetInt ("GameRunning", 0);
@@ -321,11 +325,11 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 			PlayerPrefs.SetInt("Total_COINS",PlayerPrefs.GetInt("Total_COINS")+300);
 
 			if(Splash.FindObjectOfType<Splash>())
-				Splash.FindObjectOfType<Splash>().CoinTxt[0].text = (PlayerPrefs.GetInt("Total_COINS")).ToString ("#,#");
+				Splash.FindObjectOfType<Splash>().CoinTxt[0].text = (PlayerPrefs.GetInt("Total_COINS")).ToString ("#,0");
 			else if((SelectCar.FindObjectOfType<SelectCar>())){
 				Debug.Log ("call");
 				SelectCar.FindObjectOfType<SelectCar>().EnoughCoin.enabled=false;
-				SelectCar.FindObjectOfType<SelectCar>().CoinTxt[0].text = (PlayerPrefs.GetInt("Total_COINS")).ToString ("#,#");
+				SelectCar.FindObjectOfType<SelectCar>().CoinTxt[0].text = (PlayerPrefs.GetInt("Total_COINS")).ToString ("#,0");
 			}
 		}
 		else if((PlayArea.FindObjectOfType<PlayArea>())){

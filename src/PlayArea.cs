@@ -472,7 +472,7 @@ public class PlayArea : MonoBehaviour
     {
         ClickSound();
         Time.timeScale = 1;
-        AudioListener.volume = 1;
+        AudioListener.volume = PlayerPrefs.GetFloat("SoundVolume");
         PlayMenu.SetActive(true);
     }
     public void HomeClick()
@@ -555,7 +555,7 @@ public class PlayArea : MonoBehaviour
     }
     public void ResumeGame()
     {
-        AudioListener.volume = 1;
+        AudioListener.volume = PlayerPrefs.GetFloat("SoundVolume");
         GameOver = false;
         MissionFailed.PlayReverse();
         PlayMenu.SetActive(true);

@@ -30,14 +30,16 @@ public class rotateobject : MonoBehaviour
         // GUI y runs from the top, so y = Screen.height - height places the rect at the bottom
         // edge.
         myRect = new Rect(0, Screen.height - height, width, height);
-        myRect1 = new Rect(Screen.width - height, Screen.height - height, width, height);
-        float rotationSpeed = 0;
+        myRect1 = new Rect(Screen.width - width, Screen.height - height, width, height);
+        float rotationSpeed = 10;
         // Only a moving first touch outside both zones turns the object.
         if (Input.touchCount > 0)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
         {
-            if (!myRect.Contains(e.mousePosition) && !myRect1.Contains(e1.mousePosition))
+            // Event.current is null outside OnGUI, so the touch is turned into GUI space here.
+            Vector2 touchPos = new Vector2(Input.GetTouch(0).position.x, Screen.height - Input.GetTouch(0).position.y);
+            if (!myRect.Contains(touchPos) && !myRect1.Contains(touchPos))
             {
                 Touch touch = Input.GetTouch(0);
                 Vector2 deltaPos = Input.GetTouch(0).deltaPosition;
@@ -67,7 +69,7 @@ public class rotateobject : MonoBehaviour
         float width = Screen.width / 3.2f;
         float height = Screen.height / 2;
         GUI.Box(new Rect(0, Screen.height - height, width, height), "1");
-        GUI.Box(new Rect(Screen.width - height, Screen.height - height, width, height), "2");
+        GUI.Box(new Rect(Screen.width - width, Screen.height - height, width, height), "2");
     }
 
 }

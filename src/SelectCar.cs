@@ -100,9 +100,8 @@ public class SelectCar : MonoBehaviour
 		// only the ones just selected.
 		CheckMe ();
 		foreach (Text text in CoinTxt) {
-			// The "#,#" format adds group separators, but a balance of 0 prints as an empty
-			// string.
-			text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,#");
+			// The "#,0" format adds group separators and prints a balance of 0 as "0".
+			text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,0");
 		}
 		if (PlayerPrefs.GetInt ("NoAds") == 0) {
 			if (FindObjectOfType<GoogleMobileAdsDemoScript> ()) {
@@ -473,7 +472,7 @@ public class SelectCar : MonoBehaviour
 				BrakeValue = BrakeValue + 0.1f;
 				PlayerPrefs.SetFloat (("BrakeValue" + (CurrentCar + 1)), BrakeValue);
 				foreach (Text text in CoinTxt) {
-					text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,#");
+					text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,0");
 				}
 			} else {
 				EnoughCoin.enabled = true;
@@ -514,7 +513,7 @@ public class SelectCar : MonoBehaviour
 			Select.SetActive (true);
 			UpgradeBT.SetActive (true);
 			foreach (Text text in CoinTxt) {
-				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,#");
+				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,0");
 			}
 		} else {
 			EnoughCoin.enabled = true;
@@ -540,7 +539,7 @@ public class SelectCar : MonoBehaviour
 			BuyMenu.enabled = false;
 			CheckUnlock ();
 			foreach (Text text in CoinTxt) {
-				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,#");
+				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,0");
 			}
 		} else {
 			BuyMenu.enabled = false;
@@ -563,7 +562,7 @@ public class SelectCar : MonoBehaviour
 			BuyMenu.enabled = false;
 			CheckUnlock ();
 			foreach (Text text in CoinTxt) {
-				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,#");
+				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,0");
 			}
 		} else {
 			BuyMenu.enabled = false;
@@ -584,7 +583,7 @@ public class SelectCar : MonoBehaviour
 			BuyMenu.enabled = false;
 			CheckUnlock ();
 			foreach (Text text in CoinTxt) {
-				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,#");
+				text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,0");
 			}
 		} else {
 			BuyMenu.enabled = false;
@@ -669,7 +668,7 @@ public class SelectCar : MonoBehaviour
 		// it from being claimed again on later visits.
 		PlayerPrefs.SetInt ("Total_COINS", PlayerPrefs.GetInt ("Total_COINS") + 8000);
 		foreach (Text text in CoinTxt) {
-			text.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+			text.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
 		}
 		FBLikeButton.SetActive (false);
 		PlayerPrefs.SetInt ("FBLike",1234);

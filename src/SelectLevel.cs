@@ -34,9 +34,8 @@ public class SelectLevel : MonoBehaviour
         SetLocks();
         foreach (Text i in CoinTxt)
         {
-            // The "#,#" format gives 12000 as "12,000", but a zero balance becomes an empty
-            // string.
-            i.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+            // The "#,0" format gives 12000 as "12,000" and a zero balance as "0".
+            i.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
         }
         if(PlayerPrefs.GetInt("FBLogin")==1)
         {
@@ -195,7 +194,7 @@ public class SelectLevel : MonoBehaviour
         PlayerPrefs.SetInt("Total_COINS", PlayerPrefs.GetInt("Total_COINS") + 8000);
         foreach (Text i in CoinTxt)
         {
-            i.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+            i.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
         }
         FBLikeButton.SetActive(false);
         PlayerPrefs.SetInt("FBLike", 1234);

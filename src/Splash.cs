@@ -56,12 +56,12 @@ public class Splash : MonoBehaviour
         // is Japanese.
         SelectLanguage(PlayerPrefs.GetInt("Language"));
       
-          // The "#,#" format groups thousands, so 12500 shows as "12,500" with the current
-          // culture's separator. A total of 0 formats as an empty string, not "0".
+          // The "#,0" format groups thousands, so 12500 shows as "12,500" with the current
+          // culture's separator, and a total of 0 shows as "0".
           foreach (var item in CoinTxt)
        {
            
-       item.text=PlayerPrefs.GetInt("Total_COINS").ToString("#,#") ;}
+       item.text=PlayerPrefs.GetInt("Total_COINS").ToString("#,0") ;}
         SelectController(PlayerPrefs.GetInt("Control"));
         // The watch-video button shows only while the static reward value is above zero.
         if (GoogleMobileAdsDemoScript.reward > 0)
@@ -540,7 +540,7 @@ public class Splash : MonoBehaviour
                 CarPrice.transform.parent.gameObject.SetActive(false);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -632,7 +632,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 0);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -663,7 +663,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 1);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -693,7 +693,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 2);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -724,7 +724,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 3);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -754,7 +754,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 4);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -784,7 +784,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 5);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -814,7 +814,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 6);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -844,7 +844,7 @@ public class Splash : MonoBehaviour
                 PlayerPrefs.SetInt("Car_" + CurrentCar + "CurrentColor", 7);
                 foreach (var item in CoinTxt)
                 {
-                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+                    item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
                 }
             }
             else
@@ -925,7 +925,7 @@ public class Splash : MonoBehaviour
         foreach (var item in CoinTxt)
         {
 
-            item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,#");
+            item.text = PlayerPrefs.GetInt("Total_COINS").ToString("#,0");
         }
         FBLikeButton.SetActive(false);
         PlayerPrefs.SetInt("FBLike", 1234);

@@ -73,8 +73,8 @@ namespace UnityEngine
 
     public class Event
     {
-        public static Event current = new Event();
-        public Vector2 mousePosition;
+        /// <summary>Null outside OnGUI, as in Unity; no script reads it inside.</summary>
+        public static Event current;
     }
 
     public enum TouchPhase
@@ -86,6 +86,7 @@ namespace UnityEngine
     public struct Touch
     {
         public TouchPhase phase;
+        public Vector2 position;
         public Vector2 deltaPosition;
     }
 

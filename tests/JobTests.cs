@@ -659,7 +659,12 @@ public class JobTests : Game
         Assert.Equal(0.8f, GUI.color.a, 1);
         Assert.Equal(180, Object.FindObjectOfType<BTScale>().GetComponent<RectTransform>().sizeDelta.x, 1);
         Assert.Contains(new Rect(0, 540, 600, 540), GUI.drawn);
-        Assert.Contains(new Rect(1380, 540, 600, 540), GUI.drawn);
+        Assert.Contains(new Rect(1320, 540, 600, 540), GUI.drawn);
+        Transform viewer = Object.FindObjectOfType<rotateobject>().transform;
+        Program.Run("drag 1350 100 60 0");
+        Assert.Equal(0, viewer.localEulerAngles.y, 1);
+        Program.Run("drag 960 900 60 0");
+        Assert.Equal(10, viewer.localEulerAngles.y, 1);
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class RuleTests : Game
         s.CarBuyClick();
         Assert.Equal(1, PlayerPrefs.GetInt("Car_1Lock"));
         Assert.Equal(0, Coins);
-        Assert.Equal("", s.CoinTxt[0].text);
+        Assert.Equal("0", s.CoinTxt[0].text);
         s.EnoughCoin.PlayReverse();
         Coins = 2099;
         s.Color_7();
