@@ -16,11 +16,11 @@ public class BTScale : MonoBehaviour
         float realh = parentsize.rect.height;
         float hscalefactor = (realh) / (600);
 
-        float ranwindow = 0;
+        float scale = 0;
         if (wscalefactor < hscalefactor)
-            ranwindow = wscalefactor;
+            scale = wscalefactor;
         else
-            ranwindow = hscalefactor;
-        gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(realwidth*ranwindow, realheight*ranwindow);
+            scale = hscalefactor;
+        gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(realwidth*scale, realheight*scale);
     }
 }

@@ -20,7 +20,7 @@ public class CarDrive : MonoBehaviour
     /// True while the bike is not parented to a ladder. It makes each attach or detach happen once
     /// per transition.
     /// </summary>
-    private bool Hited = true;
+    private bool OffLadder = true;
     /// <summary>
     /// False while a slow-motion stunt is running and Time.timeScale is lowered.
     /// </summary>
@@ -60,7 +60,7 @@ public class CarDrive : MonoBehaviour
     {
         // Landing and ladder checks stop once the game is over.
         if (!PA.GameOver)
-            getHited();
+            CheckGround();
 
         // The reverse clip plays only with both wheels grounded, full reverse input and speed
         // above 1.
@@ -106,7 +106,7 @@ public class CarDrive : MonoBehaviour
         }
     }
 
-    void getHited()
+    void CheckGround()
     {
         if (!Stop)
         {
@@ -141,19 +141,19 @@ public class CarDrive : MonoBehaviour
             if (FrontWheelHit.collider.CompareTag("Ladder") && RearWheelHit.collider.CompareTag("Ladder"))
             {
                 if (transform.parent == null)
-                    if (Hited)
+                    if (OffLadder)
                     {
                         transform.parent = FrontWheelHit.collider.gameObject.transform;
-                        Hited = false;
+                        OffLadder = false;
                     }
             }
             else if (FrontWheelHit.collider.tag != "Ladder" || RearWheelHit.collider.tag != "Ladder")
             {
                 if (transform.parent != null)
-                    if (!Hited)
+                    if (!OffLadder)
                     {
                         transform.parent = null;
-                        Hited = true;
+                        OffLadder = true;
                     }
 
             }
@@ -161,10 +161,10 @@ public class CarDrive : MonoBehaviour
         else
         {
             if (transform.parent != null)
-                if (!Hited)
+                if (!OffLadder)
                 {
                     transform.parent = null;
-                    Hited = true;
+                    OffLadder = true;
                 }
 
         }

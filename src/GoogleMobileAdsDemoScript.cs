@@ -257,11 +257,11 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	{
 		banner.Show();
 	}
-	private void B2Refresh()
+	private void RefreshBanner()
 	{
 		banner.Refresh();
 	}
-	private void B2Destrouy()
+	private void DestroyBanner()
 	{
 		AndroidAdMob.Client.DestroyBanner(banner.id);
 		banner = null;

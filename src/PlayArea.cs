@@ -164,16 +164,16 @@ public class PlayArea : MonoBehaviour
     /// </summary>
     public void ChangeSkyBox()
     {
-        int RND = UnityEngine.Random.Range(0, 3);
-        if (RND == 0 || RND == 1)
+        int environment = UnityEngine.Random.Range(0, 3);
+        if (environment == 0 || environment == 1)
         {
-            Envirment[RND].SetActive(true);
+            Envirment[environment].SetActive(true);
         }
 
-        int rnd = UnityEngine.Random.Range(0, 5);
+        int sky = UnityEngine.Random.Range(0, 5);
         Color color;
         color = new Color();
-        if (rnd == 0)
+        if (sky == 0)
         {
             RenderSettings.skybox = Skyboximg[0];
 
@@ -182,7 +182,7 @@ public class PlayArea : MonoBehaviour
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }
-        else if (rnd == 1)
+        else if (sky == 1)
         {
             RenderSettings.skybox = Skyboximg[1];
 
@@ -191,7 +191,7 @@ public class PlayArea : MonoBehaviour
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }
-        else if (rnd == 2)
+        else if (sky == 2)
         {
             RenderSettings.skybox = Skyboximg[2];
 
@@ -200,7 +200,7 @@ public class PlayArea : MonoBehaviour
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }
-        else if (rnd == 3)
+        else if (sky == 3)
         {
             RenderSettings.skybox = Skyboximg[3];
 
@@ -448,14 +448,14 @@ public class PlayArea : MonoBehaviour
     /// </summary>
     void LevelUp()
     {
-        int buildIndex = PlayerPrefs.GetInt("MapLevel");
-        if (buildIndex < 50)
+        int mapLevel = PlayerPrefs.GetInt("MapLevel");
+        if (mapLevel < 50)
         {
-            PlayerPrefs.SetInt("MapLevel", buildIndex + 1);
+            PlayerPrefs.SetInt("MapLevel", mapLevel + 1);
         }
-        if (buildIndex < 50 && buildIndex + 1 > PlayerPrefs.GetInt("Map_Unlock"))
+        if (mapLevel < 50 && mapLevel + 1 > PlayerPrefs.GetInt("Map_Unlock"))
         {
-            PlayerPrefs.SetInt("Map_Unlock", buildIndex + 1);
+            PlayerPrefs.SetInt("Map_Unlock", mapLevel + 1);
         }
     }
 

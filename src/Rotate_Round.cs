@@ -8,7 +8,7 @@ public class Rotate_Round : MonoBehaviour
     /// pauses every round for 3 s.
     /// </summary>
     static bool Rotate = true;
-    static int colliderName = 2;
+    static int nextRound = 2;
     void Update()
     {
         if (Rotate)
@@ -22,13 +22,13 @@ public class Rotate_Round : MonoBehaviour
         {
             // Only the object named with the current number reacts. The number cycles 2, 3, 4, 1,
             // 2.
-            string OtherName = string.Empty + colliderName;
-            if (transform.name.Equals(OtherName))
+            string roundName = string.Empty + nextRound;
+            if (transform.name.Equals(roundName))
             {
-                colliderName++;
-                if (colliderName > 4)
+                nextRound++;
+                if (nextRound > 4)
                 {
-                    colliderName = 1;
+                    nextRound = 1;
                 }
                 Rotate = false;
                 Invoke("StartRound", 3f);

@@ -71,7 +71,7 @@ public class SelectCar : MonoBehaviour
 	private float SpeedValue;
 	private float HandlingValue;
 	private float BrakeValue;
-	private int UpdatePrice;
+	private int NextUpgradePrice;
 
 	// Use this for initialization
 	void Start ()
@@ -396,8 +396,8 @@ public class SelectCar : MonoBehaviour
 		} else if (CurrentCar < 0) {
 			CurrentCar = (Car.Length - 1);
 		}
-		foreach (GameObject Temp in Car) {
-			Temp.SetActive (false);
+		foreach (GameObject bike in Car) {
+			bike.SetActive (false);
 		}
 		Car [CurrentCar].SetActive (true);
 		CarPrice.text = CarCoins [CurrentCar].ToString ("#,#");
@@ -458,9 +458,9 @@ public class SelectCar : MonoBehaviour
 		// UpgradePrice.Length the click does nothing, so the number of upgrades equals the length
 		// of that array.
 		if (PlayerPrefs.GetInt (("updatep" + (CurrentCar + 1))) < UpgradePrice.Length) {
-			UpdatePrice = UpgradePrice [PlayerPrefs.GetInt (("updatep" + (CurrentCar + 1)))];
-			if (PlayerPrefs.GetInt ("Total_COINS") >= UpdatePrice) {
-				PlayerPrefs.SetInt ("Total_COINS", PlayerPrefs.GetInt ("Total_COINS") - UpdatePrice);
+			NextUpgradePrice = UpgradePrice [PlayerPrefs.GetInt (("updatep" + (CurrentCar + 1)))];
+			if (PlayerPrefs.GetInt ("Total_COINS") >= NextUpgradePrice) {
+				PlayerPrefs.SetInt ("Total_COINS", PlayerPrefs.GetInt ("Total_COINS") - NextUpgradePrice);
 				PlayerPrefs.SetInt (("updatep" + (CurrentCar + 1)), (PlayerPrefs.GetInt (("updatep" + (CurrentCar + 1))) + 1));
 				// Each upgrade adds 0.1 to every stat. After 3 upgrades from 0.5 a bar shows 0.8;
 				// fillAmount stops at 1, so later upgrades past that point do not lengthen the

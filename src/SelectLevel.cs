@@ -133,10 +133,10 @@ public class SelectLevel : MonoBehaviour
 
     public void ClickSound()
     {
-        GameObject SoundMananager = GameObject.Find("forSound");
-        if (SoundMananager)
+        GameObject SoundManager = GameObject.Find("forSound");
+        if (SoundManager)
         {
-            SoundMananager.GetComponent<BGSound>().BTEffect();
+            SoundManager.GetComponent<BGSound>().BTEffect();
         }
     }
     public void SetLocks()

@@ -36,7 +36,7 @@ public class Splash : MonoBehaviour
     public RawImage[] Purchase;
     public RawImage[] ControlImg;
     public Text[] ControlText;
-    int i;
+    int CurrentLanguage;
     public Text LanguageText;
     public Text SoundText;
     int CurrentCar;
@@ -51,8 +51,8 @@ public class Splash : MonoBehaviour
         ShareMenu.enabled = false;
         ShopMenu.enabled = false;
         MoneyMenu.enabled = false;
-        // SelectLanguage adds its argument to the field i, which is still 0 here, so passing the
-        // saved index selects that language directly. Example: saved 2 gives i = 0 + 2 = 2, which
+        // SelectLanguage adds its argument to CurrentLanguage, which is still 0 here, so passing
+        // the saved index selects that language directly. Example: saved 2 gives 0 + 2 = 2, which
         // is Japanese.
         SelectLanguage(PlayerPrefs.GetInt("Language"));
       
@@ -223,26 +223,26 @@ public class Splash : MonoBehaviour
     /// </summary>
     public void musicOnOff()
     {
-        int sound8 = PlayerPrefs.GetInt("sound1");
-        if (sound8 == 0)
+        int musicOff = PlayerPrefs.GetInt("sound1");
+        if (musicOff == 0)
         {
-            GameObject soundObj81 = GameObject.Find("forSound");
-            BGSound bgscript81 = soundObj81.GetComponent<BGSound>();
-            bgscript81.bgStop();
-            bgscript81.playAreaStop();
-            bgscript81.BTStop();
+            GameObject soundObj = GameObject.Find("forSound");
+            BGSound bgscript = soundObj.GetComponent<BGSound>();
+            bgscript.bgStop();
+            bgscript.playAreaStop();
+            bgscript.BTStop();
             PlayerPrefs.SetInt("sound1", 1);
             PlayerPrefs.SetInt("allSound", 1);
             PlayerPrefs.SetInt("soundImage", 1);
         }
         else
         {
-            GameObject soundObj9 = GameObject.Find("forSound");
-            BGSound bgscript9 = soundObj9.GetComponent<BGSound>();
-            bgscript9.bgPlay();
+            GameObject soundObj = GameObject.Find("forSound");
+            BGSound bgscript = soundObj.GetComponent<BGSound>();
+            bgscript.bgPlay();
 
-            bgscript9.playAreaStop();
-            bgscript9.BTStop();
+            bgscript.playAreaStop();
+            bgscript.BTStop();
             PlayerPrefs.SetInt("sound1", 0);
             PlayerPrefs.SetInt("allSound", 1);
             PlayerPrefs.SetInt("soundImage", 0);
@@ -254,23 +254,23 @@ public class Splash : MonoBehaviour
     /// </summary>
     public void VolumeONOFF()
     {
-        int sound8 = PlayerPrefs.GetInt("soundImage");
-        if (sound8 != 1)
+        int soundImage = PlayerPrefs.GetInt("soundImage");
+        if (soundImage != 1)
         {
 
-            GameObject soundObj9 = GameObject.Find("forSound");
-            BGSound bgscript9 = soundObj9.GetComponent<BGSound>();
-            bgscript9.bgPlay();
-            bgscript9.playAreaStop();
-            bgscript9.BTStop();
+            GameObject soundObj = GameObject.Find("forSound");
+            BGSound bgscript = soundObj.GetComponent<BGSound>();
+            bgscript.bgPlay();
+            bgscript.playAreaStop();
+            bgscript.BTStop();
         }
         else
         {
-            GameObject soundObj9 = GameObject.Find("forSound");
-            BGSound bgscript9 = soundObj9.GetComponent<BGSound>();
-            bgscript9.bgStop();
-            bgscript9.playAreaStop();
-            bgscript9.BTStop();
+            GameObject soundObj = GameObject.Find("forSound");
+            BGSound bgscript = soundObj.GetComponent<BGSound>();
+            bgscript.bgStop();
+            bgscript.playAreaStop();
+            bgscript.BTStop();
         }
     }
     // Update is called once per frame
@@ -280,12 +280,12 @@ public class Splash : MonoBehaviour
     }
     public void ClickSound()
     {
-        GameObject soundObj1 = GameObject.Find("forSound");
+        GameObject soundObj = GameObject.Find("forSound");
         // The null check lets clicks work in scenes that have no "forSound" object.
-        if (soundObj1)
+        if (soundObj)
         {
-            BGSound bgscript1 = soundObj1.GetComponent<BGSound>();
-            bgscript1.BTEffect();
+            BGSound bgscript = soundObj.GetComponent<BGSound>();
+            bgscript.BTEffect();
         }
     }
     public void SettingClick() 
@@ -460,17 +460,17 @@ public class Splash : MonoBehaviour
     {
         ClickSound();
         // index is a step, not an absolute choice. With +1 or -1 it cycles through 0..3. Example:
-        // i = 3 with +1 gives 4, which wraps to 0 (English).
-        i = i + index;
-        if (i < 0)
+        // CurrentLanguage = 3 with +1 gives 4, which wraps to 0 (English).
+        CurrentLanguage = CurrentLanguage + index;
+        if (CurrentLanguage < 0)
         {
-            i = 3;
+            CurrentLanguage = 3;
         }
-        else if (i > 3)
+        else if (CurrentLanguage > 3)
         {
-            i = 0;
+            CurrentLanguage = 0;
         }
-        switch (i)
+        switch (CurrentLanguage)
         {
             case 0:
                 LanguageText.text = "ENGLISH";
