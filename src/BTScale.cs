@@ -12,9 +12,9 @@ public class BTScale : MonoBehaviour
         float realw = parentsize.rect.width;
         // The scale is the smaller of the width and height ratios against a 1032x600 reference, so
         // the aspect is kept. A 2064x900 parent gives ratios of 2 and 1.5, so 1.5 is used.
-        float wscalefactor = (realw) / (1032);
+        float wscalefactor = realw / 1032;
         float realh = parentsize.rect.height;
-        float hscalefactor = (realh) / (600);
+        float hscalefactor = realh / 600;
 
         float scale = 0;
         if (wscalefactor < hscalefactor)

@@ -73,7 +73,7 @@ public class CarDrive : MonoBehaviour
             BackToPos = false;
             Reversing = true;
         }
-        else if (RMC.motorInput > .1f && RMC.reversing == !true && transform.InverseTransformDirection(RMC.rigid.velocity).z > 0 && BackToPos && FrontWheel.GetGroundHit(out FrontWheelHit) && RearWheel.GetGroundHit(out RearWheelHit))
+        else if (RMC.motorInput > .1f && !RMC.reversing && transform.InverseTransformDirection(RMC.rigid.velocity).z > 0 && BackToPos && FrontWheel.GetGroundHit(out FrontWheelHit) && RearWheel.GetGroundHit(out RearWheelHit))
         {
             // Clearing BackToPos makes this branch play once. It is set again only after the bike
             // rolls back to idle.
@@ -84,13 +84,13 @@ public class CarDrive : MonoBehaviour
             else
                 CharAnim.CrossFade("BackToDrive");
         }
-        else if (RMC.Speed < 5 && IdelStop && RMC.reversing == !true)
+        else if (RMC.Speed < 5 && IdelStop && !RMC.reversing)
         {
             // Going to idle needs slight backward motion with both wheels grounded. The flags
             // reset so the drive transition can play again.
             if (transform.InverseTransformDirection(RMC.rigid.velocity).z < 0 && FrontWheel.GetGroundHit(out FrontWheelHit) && RearWheel.GetGroundHit(out RearWheelHit))
             {
-                if (BackToPos == !true && IdelStop == true && Reversing)
+                if (!BackToPos && IdelStop && Reversing)
                 {
                     CharAnim.CrossFade("Idle");
                 }
@@ -130,7 +130,6 @@ public class CarDrive : MonoBehaviour
                 FindObjectOfType<RCC_Camera>().ResetCamera();
                 FindObjectOfType<RCC_Camera>().TPSRotationDamping = 1;
                 FindObjectOfType<RCC_Camera>().Angle = 0;
-                FindObjectOfType<RCC_CameraConfig>();
                 StopCoroutine("StopSlowmo");
             }
         }
@@ -181,7 +180,7 @@ public class CarDrive : MonoBehaviour
             Vector3 pos = contact.point;
             // Blood spawns from the "Main" pool at the first contact point. It is parented to the
             // bike so it moves along, and is returned after 1 second.
-            Transform clone = PoolManager.Pools["Main"].Spawn(Blood, pos, Quaternion.identity) as Transform;
+            Transform clone = PoolManager.Pools["Main"].Spawn(Blood, pos, Quaternion.identity);
             clone.transform.parent = gameObject.transform;
             PoolManager.Pools["Main"].Despawn(clone, 1);
 
@@ -197,7 +196,7 @@ public class CarDrive : MonoBehaviour
         {
             ContactPoint contact = other.contacts[0];
             Vector3 pos = contact.point;
-            Transform clone = PoolManager.Pools["Main"].Spawn(Blood, pos, Quaternion.identity) as Transform;
+            Transform clone = PoolManager.Pools["Main"].Spawn(Blood, pos, Quaternion.identity);
             clone.transform.parent = gameObject.transform;
             PoolManager.Pools["Main"].Despawn(clone, 1);
             PA.LifeBar.fillAmount -= .4f;
@@ -213,7 +212,7 @@ public class CarDrive : MonoBehaviour
         {
             ContactPoint contact = other.contacts[0];
             Vector3 pos = contact.point;
-            Transform clone = PoolManager.Pools["Main"].Spawn(Blood, pos, Quaternion.identity) as Transform;
+            Transform clone = PoolManager.Pools["Main"].Spawn(Blood, pos, Quaternion.identity);
             clone.transform.parent = gameObject.transform;
             PoolManager.Pools["Main"].Despawn(clone, 1);
             PA.LifeBar.fillAmount -= .7f;
@@ -343,7 +342,6 @@ public class CarDrive : MonoBehaviour
         FindObjectOfType<RCC_Camera>().ResetCamera();
         FindObjectOfType<RCC_Camera>().TPSRotationDamping = 1;
         FindObjectOfType<RCC_Camera>().Angle = 0;
-        FindObjectOfType<RCC_CameraConfig>();
         StopCoroutine("StopSlowmo");
     }
 

@@ -320,21 +320,21 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	{
 		if(Coins){
 			reward--;
-			if(reward==0&&(Splash.FindObjectOfType<Splash>()))
+			if(reward==0&&Splash.FindObjectOfType<Splash>())
 				Splash.FindObjectOfType<Splash>().WatchVideoCoin.SetActive(false);
 			PlayerPrefs.SetInt("Total_COINS",PlayerPrefs.GetInt("Total_COINS")+300);
 
 			if(Splash.FindObjectOfType<Splash>())
-				Splash.FindObjectOfType<Splash>().CoinTxt[0].text = (PlayerPrefs.GetInt("Total_COINS")).ToString ("#,0");
-			else if((SelectCar.FindObjectOfType<SelectCar>())){
+				Splash.FindObjectOfType<Splash>().CoinTxt[0].text = PlayerPrefs.GetInt("Total_COINS").ToString ("#,0");
+			else if(SelectCar.FindObjectOfType<SelectCar>()){
 				Debug.Log ("call");
 				SelectCar.FindObjectOfType<SelectCar>().EnoughCoin.enabled=false;
-				SelectCar.FindObjectOfType<SelectCar>().CoinTxt[0].text = (PlayerPrefs.GetInt("Total_COINS")).ToString ("#,0");
+				SelectCar.FindObjectOfType<SelectCar>().CoinTxt[0].text = PlayerPrefs.GetInt("Total_COINS").ToString ("#,0");
 			}
 		}
-		else if((PlayArea.FindObjectOfType<PlayArea>())){
+		else if(PlayArea.FindObjectOfType<PlayArea>()){
 			PlayArea.FindObjectOfType<PlayArea>().ResumeGame ();
-		}else if((SelectCar.FindObjectOfType<SelectCar>())){  
+		}else if(SelectCar.FindObjectOfType<SelectCar>()){  
 			SelectCar.FindObjectOfType<SelectCar>().BikeUnlock ();
 		}
 		IsRewardedVideoAdReady = false;

@@ -171,14 +171,11 @@ public class PlayArea : MonoBehaviour
         }
 
         int sky = UnityEngine.Random.Range(0, 5);
-        Color color;
-        color = new Color();
         if (sky == 0)
         {
             RenderSettings.skybox = Skyboximg[0];
 
-            color = new Color32(61, 93, 125, 255);
-            RenderSettings.fogColor = color;
+            RenderSettings.fogColor = new Color32(61, 93, 125, 255);
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }
@@ -186,8 +183,7 @@ public class PlayArea : MonoBehaviour
         {
             RenderSettings.skybox = Skyboximg[1];
 
-            color = new Color32(41, 45, 48, 255);
-            RenderSettings.fogColor = color;
+            RenderSettings.fogColor = new Color32(41, 45, 48, 255);
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }
@@ -195,8 +191,7 @@ public class PlayArea : MonoBehaviour
         {
             RenderSettings.skybox = Skyboximg[2];
 
-            color = new Color32(61, 93, 125, 255);
-            RenderSettings.fogColor = color;
+            RenderSettings.fogColor = new Color32(61, 93, 125, 255);
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }
@@ -204,8 +199,7 @@ public class PlayArea : MonoBehaviour
         {
             RenderSettings.skybox = Skyboximg[3];
 
-            color = new Color32(41, 45, 48, 255);
-            RenderSettings.fogColor = color;
+            RenderSettings.fogColor = new Color32(41, 45, 48, 255);
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }
@@ -213,8 +207,7 @@ public class PlayArea : MonoBehaviour
         {
             RenderSettings.skybox = Skyboximg[4];
 
-            color = new Color32(104, 90, 87, 255);
-            RenderSettings.fogColor = color;
+            RenderSettings.fogColor = new Color32(104, 90, 87, 255);
             RenderSettings.fogMode = FogMode.ExponentialSquared;
             RenderSettings.fogDensity = 0.01f;
         }

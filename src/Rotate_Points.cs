@@ -5,6 +5,6 @@ public class Rotate_Points : MonoBehaviour
     void Update()
     {
         // Spins 75 degrees per second about local Z, independent of frame rate.
-        transform.Rotate(0, 0, (75) * Time.deltaTime);
+        transform.Rotate(0, 0, 75 * Time.deltaTime);
     }
 }

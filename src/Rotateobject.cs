@@ -41,19 +41,8 @@ public class rotateobject : MonoBehaviour
             Vector2 touchPos = new Vector2(Input.GetTouch(0).position.x, Screen.height - Input.GetTouch(0).position.y);
             if (!myRect.Contains(touchPos) && !myRect1.Contains(touchPos))
             {
-                Touch touch = Input.GetTouch(0);
                 Vector2 deltaPos = Input.GetTouch(0).deltaPosition;
-
-                {
-                    deltaPos.y = deltaPos.y;
-                    deltaPos.x = deltaPos.x;
-                    transform.Rotate(-deltaPos.y * rotationSpeed * Time.deltaTime, deltaPos.x * rotationSpeed * Time.deltaTime, 0);
-                    float angles = transform.rotation.z;
-                    if (angles >= 0)
-                    {
-                        angles = 0;
-                    }
-                }
+                transform.Rotate(-deltaPos.y * rotationSpeed * Time.deltaTime, deltaPos.x * rotationSpeed * Time.deltaTime, 0);
             }
         }
         }

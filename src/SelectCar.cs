@@ -372,8 +372,7 @@ public class SelectCar : MonoBehaviour
 
 	public void ClickSound ()
 	{
-		GameObject forSound;
-		forSound = GameObject.Find ("forSound");
+		GameObject forSound = GameObject.Find ("forSound");
 		if (forSound) {
 			forSound.GetComponent<BGSound> ().BTEffect ();
 		}
@@ -394,7 +393,7 @@ public class SelectCar : MonoBehaviour
 		if (CurrentCar >= Car.Length) {
 			CurrentCar = 0;
 		} else if (CurrentCar < 0) {
-			CurrentCar = (Car.Length - 1);
+			CurrentCar = Car.Length - 1;
 		}
 		foreach (GameObject bike in Car) {
 			bike.SetActive (false);
@@ -457,20 +456,20 @@ public class SelectCar : MonoBehaviour
 		// updatep counts upgrades already bought and also indexes UpgradePrice. When it reaches
 		// UpgradePrice.Length the click does nothing, so the number of upgrades equals the length
 		// of that array.
-		if (PlayerPrefs.GetInt (("updatep" + (CurrentCar + 1))) < UpgradePrice.Length) {
-			NextUpgradePrice = UpgradePrice [PlayerPrefs.GetInt (("updatep" + (CurrentCar + 1)))];
+		if (PlayerPrefs.GetInt ("updatep" + (CurrentCar + 1)) < UpgradePrice.Length) {
+			NextUpgradePrice = UpgradePrice [PlayerPrefs.GetInt ("updatep" + (CurrentCar + 1))];
 			if (PlayerPrefs.GetInt ("Total_COINS") >= NextUpgradePrice) {
 				PlayerPrefs.SetInt ("Total_COINS", PlayerPrefs.GetInt ("Total_COINS") - NextUpgradePrice);
-				PlayerPrefs.SetInt (("updatep" + (CurrentCar + 1)), (PlayerPrefs.GetInt (("updatep" + (CurrentCar + 1))) + 1));
+				PlayerPrefs.SetInt ("updatep" + (CurrentCar + 1), PlayerPrefs.GetInt ("updatep" + (CurrentCar + 1)) + 1);
 				// Each upgrade adds 0.1 to every stat. After 3 upgrades from 0.5 a bar shows 0.8;
 				// fillAmount stops at 1, so later upgrades past that point do not lengthen the
 				// bar.
 				SpeedValue = SpeedValue + 0.1f;
-				PlayerPrefs.SetFloat (("SpeedValue" + (CurrentCar + 1)), SpeedValue);
+				PlayerPrefs.SetFloat ("SpeedValue" + (CurrentCar + 1), SpeedValue);
 				HandlingValue = HandlingValue + 0.1f;
-				PlayerPrefs.SetFloat (("HandlingValue" + (CurrentCar + 1)), HandlingValue);
+				PlayerPrefs.SetFloat ("HandlingValue" + (CurrentCar + 1), HandlingValue);
 				BrakeValue = BrakeValue + 0.1f;
-				PlayerPrefs.SetFloat (("BrakeValue" + (CurrentCar + 1)), BrakeValue);
+				PlayerPrefs.SetFloat ("BrakeValue" + (CurrentCar + 1), BrakeValue);
 				foreach (Text text in CoinTxt) {
 					text.text = PlayerPrefs.GetInt ("Total_COINS").ToString ("#,0");
 				}

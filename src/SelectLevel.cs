@@ -104,7 +104,7 @@ public class SelectLevel : MonoBehaviour
     public void CarSelectClick()
     {
         ClickSound();
-        SpringPanel.Begin(ScrollMap.gameObject, new Vector3((float)RTPos, 0f, 0f), 2f);
+        SpringPanel.Begin(ScrollMap.gameObject, new Vector3(RTPos, 0f, 0f), 2f);
     }
     public void MoreGames()
     {

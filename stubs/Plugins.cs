@@ -102,10 +102,6 @@ public class RCC_Camera : MonoBehaviour
     }
 }
 
-public class RCC_CameraConfig : MonoBehaviour
-{
-}
-
 public class RCCUIController : MonoBehaviour
 {
     public bool pressing;
